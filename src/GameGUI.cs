@@ -105,6 +105,7 @@ public class GameGUI : MonoBehaviour {
 		isLevelComplete = false;
 		isNextwaypoint = false;
 		isStart = false;
+		Time.timeScale = 1;
 		
 		// Font size scales with the shorter screen side, e.g. a 1920x1080 screen gives 1080/36 =
 		// 30.
@@ -183,8 +184,8 @@ public class GameGUI : MonoBehaviour {
 					if(roundedRestSeconds <= 0 && isPause == false )
 					{
 				
-					// Time.timeScale is set to 0 below and never restored in this class; scene
-					// loads from the game-over buttons follow.
+					// Time.timeScale is set to 0 below; Start sets it back to 1 when a level
+					// is loaded again from the game-over buttons.
 					isGameOver = true;
 						// Alternates between the two ad calls on successive game overs within this
 						// scene.

@@ -60,13 +60,16 @@ public class GameTests {
 	public void J3_ClockRunsOutToGameOverWhoseButtonsLoadLevels()
 	{
 		string[] toGameOver = { "load Pigeon", PastStartDelay, "frames 60", "show", "frames 2500", "show" };
-		string output = Play(toGameOver.Concat(new[] { RightButton, "frames 1" }).ToArray());
-		Assert.Contains(") 00:49", output);
-		string gameOver = output.Substring(output.IndexOf("timeScale 0"));
-		Assert.Contains("ad: ShowInterstitial", output);
-		Assert.Contains("DrawTexture (0, 0, 1920, 1080) HUD/game-Over", gameOver);
-		Assert.DoesNotContain("HUD/Time", gameOver);
-		Assert.EndsWith("loaded Pigeon\n", output);
+		string output = Play(toGameOver.Concat(new[] { RightButton, "frames 1", PastStartDelay, "frames 60", "show" }).ToArray());
+		string[] shows = output.Split("scene ");
+		Assert.Contains(") 00:49", shows[1]);
+		Assert.Contains("ad: ShowInterstitial", shows[1]);
+		Assert.StartsWith("Pigeon, timeScale 0", shows[2]);
+		Assert.Contains("DrawTexture (0, 0, 1920, 1080) HUD/game-Over", shows[2]);
+		Assert.DoesNotContain("HUD/Time", shows[2]);
+		string retried = shows[2].Substring(shows[2].IndexOf("loaded Pigeon")) + shows[3];
+		Assert.Contains("timeScale 1", retried);
+		Assert.Contains(") 00:49", retried);
 
 		Assert.EndsWith("loaded MainMenu\n", Play(toGameOver.Concat(new[] { LeftButton, "frames 1" }).ToArray()));
 	}
