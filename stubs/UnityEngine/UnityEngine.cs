@@ -65,15 +65,14 @@ namespace UnityEngine {
 		internal float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		static Vector3 Scale(Vector3 a, float s) { return new Vector3(a.x * s, a.y * s, a.z * s); }
-		static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
+		internal static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		internal Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? Scale(this, 1 / m) : new Vector3(); } }
-		internal static Vector3 CrossNormalized(Vector3 a, Vector3 b) { return Cross(a, b).normalized; }
 
 		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
 		{
 			Vector3 toTarget = target - current;
 			float distance = toTarget.magnitude;
-			if (distance <= maxDistanceDelta || distance == 0)
+			if (distance <= maxDistanceDelta)
 				return target;
 			Vector3 step = Scale(toTarget, maxDistanceDelta / distance);
 			return new Vector3(current.x + step.x, current.y + step.y, current.z + step.z);
@@ -111,8 +110,8 @@ namespace UnityEngine {
 			Vector3 f = forward.normalized;
 			if (f.magnitude == 0)
 				return identity;
-			Vector3 r = Vector3.CrossNormalized(up, f);
-			Vector3 u = Vector3.CrossNormalized(f, r);
+			Vector3 r = Vector3.Cross(up, f).normalized;
+			Vector3 u = Vector3.Cross(f, r).normalized;
 			float trace = r.x + u.y + f.z, s;
 			if (trace > 0) {
 				s = (float)Math.Sqrt(trace + 1) * 2;
