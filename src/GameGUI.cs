@@ -465,22 +465,22 @@ public class GameGUI : MonoBehaviour {
 				GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), MissionCompleteDB);
 				if(GUI.Button(new Rect(Screen.width*0.62f, Screen.height*0.55f, Screen.width*0.3f, Screen.height*0.12f), next, guiSkin.customStyles[0])) 
 				{
-					// Each WaveReset raises "WavePoints" by one, so the following checks in this
-					// same click can also pass if the score already exceeds later thresholds,
-					// skipping waves.
+					// Each WaveReset raises "WavePoints" by one, so the checks are chained with
+					// else and one click moves on one wave even if the score exceeds later
+					// thresholds.
 					if(PlayerPrefs.GetInt("CurrentScore") > 5 && PlayerPrefs.GetInt("WavePoints") == 1)
 					{
 						WaveReset(2);
 					}
-					if(PlayerPrefs.GetInt("CurrentScore") > 20 && PlayerPrefs.GetInt("WavePoints") == 2)
+					else if(PlayerPrefs.GetInt("CurrentScore") > 20 && PlayerPrefs.GetInt("WavePoints") == 2)
 					{
 						WaveReset(3);
 					}
-					if(PlayerPrefs.GetInt("CurrentScore") > 40 && PlayerPrefs.GetInt("WavePoints") == 3)
+					else if(PlayerPrefs.GetInt("CurrentScore") > 40 && PlayerPrefs.GetInt("WavePoints") == 3)
 					{
 						WaveReset(4);
 					}
-					if(PlayerPrefs.GetInt("CurrentScore") > 65 && PlayerPrefs.GetInt("WavePoints") == 4)
+					else if(PlayerPrefs.GetInt("CurrentScore") > 65 && PlayerPrefs.GetInt("WavePoints") == 4)
 					{
 						WaveReset(5);
 					}
