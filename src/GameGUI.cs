@@ -34,7 +34,7 @@ public class GameGUI : MonoBehaviour {
 	private Texture2D next;
 
 
-	public bool cunt;
+	public bool showAdmobNext;
 	private Texture2D ScoreBG;
 	private Texture2D TargetIcon;
 	private Texture2D ScoreIcon;
@@ -90,7 +90,7 @@ public class GameGUI : MonoBehaviour {
   	{
   	// Reset on every scene load, so the ad alternation at game over always begins with
   	// ShowInterstitial.
-  	cunt = false;
+  	showAdmobNext = false;
   		AdsManager.ShowBanner();
 		if (PlayerPrefs.GetString("Sound") == "enabled") 
         	{
@@ -189,16 +189,16 @@ public class GameGUI : MonoBehaviour {
 					isGameOver = true;
 						// Alternates between the two ad calls on successive game overs within this
 						// scene.
-						if(cunt)
+						if(showAdmobNext)
 						{
 							AdsManager.ShowAdmobInterstitial();
-						    cunt = !cunt;
+						    showAdmobNext = !showAdmobNext;
 						
 						}
 				else
 				{
 						AdsManager.ShowInterstitial();
-						cunt = !cunt;
+						showAdmobNext = !showAdmobNext;
 						
 						}
 					displaySeconds = 0;
