@@ -145,7 +145,7 @@ public class GameGUI : MonoBehaviour {
 		wavePoint5 = GameObject.Find("Wave5");
 		
 		// Must be set before WaveReset(1), which picks the start position by level name.
-		levelName = Application.loadedLevelName.ToString();
+		levelName = Application.loadedLevelName;
 		
 		WaveReset(1);
 		
@@ -411,7 +411,6 @@ public class GameGUI : MonoBehaviour {
 				if(GUI.Button(new Rect(Screen.width*0.42f, Screen.height*0.55f, Screen.width*0.3f, Screen.height*0.12f), texRestart, guiSkin.customStyles[0])) 
 				{
 					isPause = false;
-					int wave = PlayerPrefs.GetInt("WavePoints");
 					Application.LoadLevel(Application.loadedLevel);
 				}
 				if(GUI.Button(new Rect(Screen.width*0.22f, Screen.height*0.55f, Screen.width*0.3f, Screen.height*0.12f), texMainMenu, guiSkin.customStyles[0])) 
@@ -504,7 +503,6 @@ public class GameGUI : MonoBehaviour {
 				if(GUI.Button(new Rect(Screen.width*0.62f, Screen.height*0.55f, Screen.width*0.3f, Screen.height*0.12f), texRestart, guiSkin.customStyles[0])) 
 				{
 					isGameOver = false;
-					int wave = PlayerPrefs.GetInt("WavePoints");
 					Application.LoadLevel(Application.loadedLevel);
 				}	
 				if(GUI.Button(new Rect(Screen.width*0.22f, Screen.height*0.55f, Screen.width*0.3f, Screen.height*0.12f), texMainMenu, guiSkin.customStyles[0])) 
