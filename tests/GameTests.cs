@@ -3,7 +3,7 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// One test a job, J1 to J8 of the design, each typing the example's own commands to it in-process.
+/// One test a job, each typing the example's own commands to it in-process.
 /// The tests share the engine's static state, so they stay in this one class and run one at a time.
 /// </summary>
 public class GameTests {
@@ -29,7 +29,7 @@ public class GameTests {
 	[InlineData("enabled", "False")]
 	[InlineData("muted", "True")]
 	[InlineData("0", "True")]
-	public void J1_LevelStartSavesWaveOneAppliesSoundAndPlacesPlayer(string sound, string paused)
+	public void LevelStartSavesWaveOneAppliesSoundAndPlacesPlayer(string sound, string paused)
 	{
 		string shown = Play("pref Sound " + sound, "load Duck", "show");
 		Assert.Contains("ad: ShowBanner", shown);
@@ -42,7 +42,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J2_HudShowsAfterStartDelay()
+	public void HudShowsAfterStartDelay()
 	{
 		string output = Play("load Pigeon", "frames 1", "show", PastStartDelay, "show");
 		string before = output.Substring(output.IndexOf("scene "), output.LastIndexOf("scene ") - output.IndexOf("scene "));
@@ -57,7 +57,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J3_ClockRunsOutToGameOverWhoseButtonsLoadLevels()
+	public void ClockRunsOutToGameOverWhoseButtonsLoadLevels()
 	{
 		string[] toGameOver = { "load Pigeon", PastStartDelay, "frames 60", "show", "frames 2500", "show" };
 		string output = Play(toGameOver.Concat(new[] { RightButton, "frames 1", PastStartDelay, "frames 60", "show" }).ToArray());
@@ -75,7 +75,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J4_PauseStopsClockAndItsButtonsResumeRestartOrLeave()
+	public void PauseStopsClockAndItsButtonsResumeRestartOrLeave()
 	{
 		string[] paused = { "load Seagull", PastStartDelay, PauseButton, "frames 1" };
 		string output = Play(paused.Concat(new[] { "show", "frames 100", RightButton, "frames 1", "show", "key Escape", "frames 1", "show" }).ToArray());
@@ -92,7 +92,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J5_ScoreOverThresholdCompletesWaveAndNextStartsTheNext()
+	public void ScoreOverThresholdCompletesWaveAndNextStartsTheNext()
 	{
 		string[] scored = { "load Pigeon", PastStartDelay, "pref CurrentScore 5", "frames 1", "show", "pref CurrentScore 10", "frames 1", "show" };
 		string output = Play(scored.Concat(new[] { RightButton, "frames 2", "show" }).ToArray());
@@ -112,7 +112,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J6_LevelCompleteNextLoadsNextLevelButOnCrowOnlyClearsFlag()
+	public void LevelCompleteNextLoadsNextLevelButOnCrowOnlyClearsFlag()
 	{
 		string output = Play("load Pigeon", "levelcomplete", PastStartDelay, "show", RightButton, "frames 1");
 		Assert.Contains("DrawTexture (0, 0, 1920, 1080) HUD/Level Compelete", output);
@@ -127,7 +127,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J7_PickerLocksBirdsAboveSavedLevel()
+	public void PickerLocksBirdsAboveSavedLevel()
 	{
 		string output = Play("pref Level 2", "load BirdSelection", "frames 1", "show", "click 760 660", "frames 1");
 		Assert.Contains("ad: ShowBanner\nad: ShowUnityInterstitial", output);
@@ -145,7 +145,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J8_BirdFliesThroughWaypointsAndBack()
+	public void BirdFliesThroughWaypointsAndBack()
 	{
 		string[] birds = Play("load Pigeon", "frames 1", "show", "frames 97", "show", "frames 50", "show", "frames 50", "show")
 			.Split('\n').Where(line => line.StartsWith("object Wave1 ")).ToArray();
